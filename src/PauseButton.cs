@@ -9,7 +9,6 @@ public class PauseButton : MonoBehaviour {
 	public RuntimePlatform platform;
 	private SpriteRenderer buttonSpriteRenderer;
 	private PlayerController playerScript;
-	private bool isPaused;
 	public Vector3 screenPosition;
 	private bool buttonDown;
 
@@ -21,7 +20,6 @@ public class PauseButton : MonoBehaviour {
 		// Sits 1/15 of the width in from the right and 1/10 of the height up from the bottom; z is
 		// the distance from the camera.
 		screenPosition = new Vector3 (Screen.width-Screen.width/15 , Screen.height/10, 95);
-		isPaused = false;
 		buttonDown = false;
 	}
 	
@@ -36,12 +34,11 @@ public class PauseButton : MonoBehaviour {
 					// buttonDown stops a held touch from toggling again; it clears only when a
 					// touch ends.
 					if(touch.phase == TouchPhase.Began && !buttonDown){
-						if(isPaused) {
-							isPaused = false;
+						// Reads the player's own state, so a pause from elsewhere resumes here too.
+						if(playerScript.isPaused) {
 							playerScript.resumeGame();
 						}
 						else if (playerScript.inPlay){
-							isPaused = true;
 							playerScript.pauseGame();
 						}	
 						buttonDown=true;
@@ -56,12 +53,10 @@ public class PauseButton : MonoBehaviour {
 				Vector3 wp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				Vector2 touchPos = new Vector2 (wp.x, wp.y);							
 				if (this.collider2D == Physics2D.OverlapPoint(touchPos))
-					if(isPaused) {
-						isPaused = false;
+					if(playerScript.isPaused) {
 						playerScript.resumeGame();
 					}
 				else if (playerScript.inPlay){
-					isPaused = true;
 					playerScript.pauseGame();
 				}						
 			}

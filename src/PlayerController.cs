@@ -135,7 +135,8 @@ public class PlayerController: MonoBehaviour{
     public string endMessage;
     public string startMessage;
 
-    bool isPaused;
+    [HideInInspector]
+    public bool isPaused;
 
     public RuntimePlatform platform;
 
