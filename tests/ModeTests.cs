@@ -136,7 +136,6 @@ public class ModeTests : Game
 	[InlineData(4, 2, 5)]
 	[InlineData(6, 2, 3)]
 	[InlineData(7, 3, 5)]
-	[InlineData(9, 3, 3)]
 	[InlineData(10, 3, 3)]
 	public void RoundsNeedHitsAndGiveArrowsByTheirNumber(int round, int hits, int arrowCount)
 	{

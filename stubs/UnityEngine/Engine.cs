@@ -190,10 +190,7 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj)
 		{
-			if (obj is GameObject o)
-				toDestroy.Add(o);
-			else
-				toDestroy.Add(((Component)obj).gameObject);
+			toDestroy.Add((GameObject)obj);
 		}
 
 		static void Remove(GameObject o)
