@@ -89,8 +89,9 @@ public static class Scenes
 
 		// The ground's top is at y 0, where resetTargetPosition stands the target.
 		Box(Make("ground", 400, -1, Asset<Sprite>("ground")), 2000, 2);
-		Make("target", 50, 0).AddComponent<TargetController>();
-		Box(Make("target_back", 0, 1.5f, Asset<Sprite>("target"), GameObject.Find("target").transform), 0.5f, 3);
+		GameObject target = Make("target", 50, 0);
+		target.AddComponent<TargetController>();
+		Box(Make("target_back", 0, 1.5f, Asset<Sprite>("target"), target.transform), 0.5f, 3);
 
 		// A wrapped cloud jumps 650 units; the edges' inner faces stand 650 plus a cloud's width
 		// apart, so it lands clear of the far edge.

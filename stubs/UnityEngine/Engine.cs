@@ -1,7 +1,11 @@
 // A plain stand-in of the Unity engine, not the engine itself: the host's frame loop, messages,
 // coroutines, scenes, Application, Screen and PlayerPrefs. Engine is the host's side of it: the
 // example builds the scenes through buildLevel, steps frames and feeds Input.
+using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -13,7 +17,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Simulated seconds; every frame is one fixed step long.
 		/// </summary>
-		public static float time { get { return frameCount * fixedDeltaTime; } }
+		internal static float time { get { return frameCount * fixedDeltaTime; } }
 		static int frameCount;
 
 		/// <summary>

@@ -1,5 +1,7 @@
 // A plain stand-in of the Unity engine, not the engine itself: the immediate GUI. Nothing is drawn;
 // each frame's labels and textures are recorded in GUI.drawn for the host to print.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum TextAnchor

@@ -1,5 +1,7 @@
 // A plain stand-in of the Unity engine, not the engine itself: the vector, rotation and number
 // types that the game's scripts use, with only the members they call.
+using System;
+
 namespace UnityEngine
 {
 	public struct Vector2
@@ -165,7 +167,7 @@ namespace UnityEngine
 		static readonly System.Random generator = new System.Random();
 
 		/// <summary>
-		/// A float from min to max, both included.
+		/// A float from min to max.
 		/// </summary>
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 

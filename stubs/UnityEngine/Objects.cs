@@ -1,6 +1,8 @@
 // A plain stand-in of the Unity engine, not the engine itself: objects, components and transforms,
 // with only the members that the game's scripts and the example's scenes call.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -1,5 +1,8 @@
 // A plain stand-in of the Unity engine, not the engine itself: 2D bodies and boxes. Bodies fall and
 // move by their velocity each fixed step; boxes are axis-aligned, and every box is a trigger.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public sealed class Rigidbody2D : Component
