@@ -70,7 +70,8 @@ public static class Session
 	}
 
 	/// <summary>
-	/// The finger on a touch screen, else the left mouse button, for one frame.
+	/// The finger on a touch screen, and the left mouse button at the same spot, for one frame; each
+	/// script reads the one its platform names.
 	/// </summary>
 	static void Press(Vector2 position, TouchPhase phase)
 	{
