@@ -148,9 +148,10 @@ public class PlayerController: MonoBehaviour{
             this.inPlay = false;
             this.cameraActive = false;
 
-            // Dropping the current arrow makes the camera, aim line and release input ignore it
-            // while paused.
-            this.currentArrow = null;
+            // Dropping a notched arrow makes the aim line and release input ignore it while paused;
+            // one in flight is kept, so the camera and the round check take it up again on resume.
+            if(this.notched)
+                this.currentArrow = null;
 
 
             // Only arrows still flying are suspended; arrows already stuck stay as they are, and
@@ -523,7 +524,7 @@ public class PlayerController: MonoBehaviour{
                         case TouchPhase.Moved:
                         case TouchPhase.Stationary:
                             direction = touch.position - startPos;
-                            if(currentArrow){
+                            if(currentArrow && notched){
                                 direction = touch.position - startPos;
                                 // The tiny leftward nudge keeps endPos from equalling startPos, so
                                 // the angle stays defined on a zero-length drag.
@@ -570,7 +571,7 @@ public class PlayerController: MonoBehaviour{
 
                             break;
                         case TouchPhase.Ended:
-                            if(currentArrow){
+                            if(currentArrow && notched){
                                 directionChosen = true;
                                 endPos = touch.position;
                                 direction = Vector2.ClampMagnitude(endPos - startPos, clamp*pxMultiplier);
@@ -618,7 +619,7 @@ public class PlayerController: MonoBehaviour{
                             currentArrow = null;
                     }
                 }else if(Input.GetMouseButtonUp(0)){
-                        if(currentArrow){
+                        if(currentArrow && notched){
                             directionChosen = true;
                             endPos = Input.mousePosition;
                             direction = Vector2.ClampMagnitude(endPos - startPos, clamp);
@@ -638,7 +639,7 @@ public class PlayerController: MonoBehaviour{
                             currentArrow.GetComponent<Rigidbody2D>().velocity = direction.magnitude/500f * maxBowSpeed * currentArrow.transform.right + (Vector3)new Vector2(newWindSpeed/3f, 0);
                         }
                 }else if(Input.GetMouseButton(0)){
-                        if(currentArrow){
+                        if(currentArrow && notched){
                             direction = Input.mousePosition - (Vector3)startPos;
                             endPos = Input.mousePosition - .01f*Vector3.right;
                                 direction = Vector2.ClampMagnitude(endPos - startPos, clamp);

@@ -73,6 +73,7 @@ public class RateButton : MonoBehaviour
 
 						case TouchPhase.Ended:
 							buttonSpriteRenderer.sprite = normalSprite;
+							touchDown = false;
 							string androidURL = "market://details?id=" + "com.examplestudio.bowgame";
 							Application.OpenURL(androidURL);
 							break;

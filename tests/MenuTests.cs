@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -43,8 +44,9 @@ public class MenuTests : Game
 	public void RateOpensTheStorePage()
 	{
 		Begin();
-		Run("down 312 195", "up");
+		Run("down 312 195", "up", "wait 0.1");
 		Assert.Contains("OpenURL market://details?id=com.examplestudio.bowgame", printed);
+		Assert.Single(Regex.Matches(printed, "OpenURL"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,18 @@ public class ModeTests : Game
 		Assert.Null(Label("Paused!"));
 		Run(pauseButton, "up", "wait 0.1");
 		Assert.NotNull(Label("Paused!"));
+	}
+
+	[Fact]
+	public void AResumedLastArrowIsFollowedAndLandsBeforeTheRoundIsJudged()
+	{
+		Play(2, p => p.maxNumberOfArrows = 1);
+		ShootTarget();
+		Run("wait 0.3", pauseButton, "up", "wait 4", pauseButton, "wait 0.1", "up", "wait 0.5");
+		Assert.True(Position("Main Camera").x > 12);
+		Run("wait 3");
+		Assert.NotNull(Label("Success!"));
+		Assert.Single(Regex.Matches(printed, "PlayOneShot firing"));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -46,13 +47,19 @@ public class PlayTests : Game
 		Assert.Single(arrows);
 	}
 
-	[Fact]
-	public void APressInThePauseButtonCornerDrawsNothing()
+	[Theory]
+	[InlineData(RuntimePlatform.Android)]
+	[InlineData(RuntimePlatform.WindowsEditor)]
+	public void APressInThePauseButtonCornerDrawsNothingAndLeavesAFlyingArrowAlone(RuntimePlatform platform)
 	{
-		Play(3);
-		Run("down 900 50", "move 700 20");
-		Assert.Empty(arrows);
+		Play(3, null, platform);
+		Shoot(320, 30);
+		Run("wait 0.5", "down 900 50", "move 700 20");
+		Assert.Single(arrows);
 		Assert.DoesNotContain(GUI.drawn, d => d.text == null);
+		Assert.InRange(arrows[0].transform.position.x, 5, 20);
+		Run("up");
+		Assert.Single(Regex.Matches(printed, "PlayOneShot firing"));
 	}
 
 	[Fact]
