@@ -14,14 +14,14 @@ public class DrawLine : MonoBehaviour
 	/// Every overload passes down to the last one, which uses the GUI content color and a width of
 	/// 1 by default.
 	/// </summary>
-	static public void n(Rect rect){DrawLine.n(rect, GUI.contentColor, 1.0f);}
-	static public void n(Rect rect, Color color ){DrawLine.n(rect, color, 1.0f);}
-	static public void n(Rect rect, float width ){DrawLine.n(rect, GUI.contentColor, width);}
-	static public void n(Rect rect, Color color, float width ){DrawLine.n(new Vector2(rect.x, rect.y), new Vector2(rect.x + rect.width, rect.y + rect.height), color, width);}
-	static public void n(Vector2 pointA, Vector2 pointB){DrawLine.n(pointA, pointB, GUI.contentColor, 1.0f);}
-	static public void n(Vector2 pointA, Vector2 pointB, Color color ){DrawLine.n(pointA, pointB, color, 1.0f);}
-	static public void n(Vector2 pointA, Vector2 pointB, float width ){DrawLine.n(pointA, pointB, GUI.contentColor, width);}
-	static public void n(Vector2 pointA, Vector2 pointB, Color color, float width )
+	static public void Draw(Rect rect){DrawLine.Draw(rect, GUI.contentColor, 1.0f);}
+	static public void Draw(Rect rect, Color color ){DrawLine.Draw(rect, color, 1.0f);}
+	static public void Draw(Rect rect, float width ){DrawLine.Draw(rect, GUI.contentColor, width);}
+	static public void Draw(Rect rect, Color color, float width ){DrawLine.Draw(new Vector2(rect.x, rect.y), new Vector2(rect.x + rect.width, rect.y + rect.height), color, width);}
+	static public void Draw(Vector2 pointA, Vector2 pointB){DrawLine.Draw(pointA, pointB, GUI.contentColor, 1.0f);}
+	static public void Draw(Vector2 pointA, Vector2 pointB, Color color ){DrawLine.Draw(pointA, pointB, color, 1.0f);}
+	static public void Draw(Vector2 pointA, Vector2 pointB, float width ){DrawLine.Draw(pointA, pointB, GUI.contentColor, width);}
+	static public void Draw(Vector2 pointA, Vector2 pointB, Color color, float width )
 	{
 		Matrix4x4 matrix = GUI.matrix;
 		// The shared texture is made on first use, and again if Unity has destroyed it.

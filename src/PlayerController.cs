@@ -724,7 +724,7 @@ public class PlayerController: MonoBehaviour{
 
 	public virtual void OnGUI(){
         if(notched && currentArrow){
-            DrawLine.n(new Vector2(startPos.x, Screen.height - startPos.y),
+            DrawLine.Draw(new Vector2(startPos.x, Screen.height - startPos.y),
                 new Vector2(startPos.x + direction.x, 
                     Screen.height - startPos.y - direction.y),
                 new Color(0.9f,0.9f,0.9f,1),2f*pxMultiplier);
