@@ -20,7 +20,7 @@ public class ContestButton : MonoBehaviour
 	void Start () {
 		// The scale is measured against a 590 pixel screen height, so a 1180 pixel screen gives
 		// 2.0 and a 40 point font.
-		pxMultiplier = (float)Screen.height / (float)590;
+		pxMultiplier = Screen.height / 590f;
 		platform = Application.platform;
 		
 		buttonGUIStyle = new GUIStyle();

@@ -16,10 +16,10 @@ public class EndWindowController : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-		pxMultiplier = (float)Screen.height / (float)590;
+		pxMultiplier = Screen.height / 590f;
 		windowGUIStyle = new GUIStyle();
 		windowGUIStyle.font = windowFont;
-		windowGUIStyle.fontSize = (int)((float)30*pxMultiplier);
+		windowGUIStyle.fontSize = (int)(30*pxMultiplier);
 		windowGUIStyle.normal.textColor = new Color(0.546f,0.379f,0.051f,1);	
 		windowGUIStyle.alignment = TextAnchor.UpperRight;
 		playerScript = (PlayerController)GameObject.Find ("character_arms_and_bow").GetComponent (typeof(PlayerController));

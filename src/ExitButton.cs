@@ -19,7 +19,7 @@ public class ExitButton : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		// Text scales against a 590 pixel screen height; 295 pixels gives 0.5 and a 10 point font.
-		pxMultiplier = (float)Screen.height / (float)590;
+		pxMultiplier = Screen.height / 590f;
 		platform = Application.platform;
 		
 		buttonGUIStyle = new GUIStyle();

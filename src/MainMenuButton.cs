@@ -18,7 +18,7 @@ public class MainMenuButton : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		// Text scales against a 590 pixel screen height; 590 pixels gives 1.0 and a 20 point font.
-		pxMultiplier = (float)Screen.height / (float)590;
+		pxMultiplier = Screen.height / 590f;
 		platform = Application.platform;
 		
 		buttonGUIStyle = new GUIStyle();
