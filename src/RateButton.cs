@@ -36,7 +36,6 @@ public class RateButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool isTouch = true;
 		Vector3 screenPosition = new Vector3();
 		Vector2 position = new Vector2();
 		Touch touch = new Touch();
@@ -85,7 +84,7 @@ public class RateButton : MonoBehaviour
 					touchDown = false;
 				}
 			}
-			else if (touchDown == isTouch)
+			else if (touchDown == true)
 			{
 				touchDown = false;
 				buttonSpriteRenderer.sprite = normalSprite;

@@ -36,7 +36,6 @@ public class ReplayButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool isTouch = true;
 		Vector3 screenPosition = new Vector3();
 		Vector2 touchPosition = new Vector2();
 		Touch touch = new Touch();
@@ -83,7 +82,7 @@ public class ReplayButton : MonoBehaviour
 					touchDown = false;
 				}
 			}
-			else if (touchDown == isTouch)
+			else if (touchDown == true)
 			{
 				touchDown = false;
 				buttonSpriteRenderer.sprite = normalSprite;

@@ -35,7 +35,6 @@ public class TimeAttackButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool isTouch = true;
 		Vector3 screenPosition = new Vector3();
 		Vector2 position = new Vector2();
 		Touch touch = new Touch();
@@ -84,7 +83,7 @@ public class TimeAttackButton : MonoBehaviour
 					touchDown = false;
 				}
 			}
-			else if (touchDown == isTouch)
+			else if (touchDown == true)
 			{
 				touchDown = false;
 				buttonSpriteRenderer.sprite = normalSprite;
