@@ -36,7 +36,7 @@ public class RateButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		Vector3 screenPosition = new Vector3();
+		Vector3 worldPosition = new Vector3();
 		Vector2 position = new Vector2();
 		Touch touch = new Touch();
 
@@ -50,9 +50,9 @@ public class RateButton : MonoBehaviour
 				// the button.
 				touchDown = true;
 
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 				
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				// OverlapPoint returns a single collider, so another collider over the same point
 				// hides this button.
@@ -96,8 +96,8 @@ public class RateButton : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 
 				if (collider2D == Physics2D.OverlapPoint(position))
 				{
@@ -106,8 +106,8 @@ public class RateButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (collider2D == Physics2D.OverlapPoint(position))
 				{
@@ -118,8 +118,8 @@ public class RateButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (collider2D == Physics2D.OverlapPoint(position))
 				{

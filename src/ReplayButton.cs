@@ -36,7 +36,7 @@ public class ReplayButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		Vector3 screenPosition = new Vector3();
+		Vector3 worldPosition = new Vector3();
 		Vector2 touchPosition = new Vector2();
 		Touch touch = new Touch();
 
@@ -47,9 +47,9 @@ public class ReplayButton : MonoBehaviour
 			if (Input.touchCount == 1)
 			{
 				touch = Input.GetTouch(0);
-				screenPosition = Camera.main.ScreenToWorldPoint(touch.position);
+				worldPosition = Camera.main.ScreenToWorldPoint(touch.position);
 				
-				touchPosition = new Vector2(screenPosition.x, screenPosition.y);
+				touchPosition = new Vector2(worldPosition.x, worldPosition.y);
 				
 				// Only the collider OverlapPoint picks counts, so an overlapping collider can
 				// swallow the tap.
@@ -93,8 +93,8 @@ public class ReplayButton : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				touchPosition = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				touchPosition = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (this.collider2D == Physics2D.OverlapPoint(touchPosition))
 				{
@@ -103,8 +103,8 @@ public class ReplayButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				touchPosition = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				touchPosition = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (this.collider2D == Physics2D.OverlapPoint(touchPosition))
 				{
@@ -114,8 +114,8 @@ public class ReplayButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				touchPosition = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				touchPosition = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (this.collider2D == Physics2D.OverlapPoint(touchPosition))
 				{

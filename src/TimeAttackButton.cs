@@ -35,7 +35,7 @@ public class TimeAttackButton : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		Vector3 screenPosition = new Vector3();
+		Vector3 worldPosition = new Vector3();
 		Vector2 position = new Vector2();
 		Touch touch = new Touch();
 
@@ -45,9 +45,9 @@ public class TimeAttackButton : MonoBehaviour
 		{
 			if (Input.touchCount == 1)
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 				
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				// OverlapPoint returns one collider, so an overlapping collider can hide this
 				// button.
@@ -94,8 +94,8 @@ public class TimeAttackButton : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 
 				if (this.collider2D == Physics2D.OverlapPoint(position))
 				{
@@ -104,8 +104,8 @@ public class TimeAttackButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (this.collider2D == Physics2D.OverlapPoint(position))
 				{
@@ -115,8 +115,8 @@ public class TimeAttackButton : MonoBehaviour
 			}
 			else if (Input.GetMouseButton(0))
 			{
-				screenPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				position = new Vector2(screenPosition.x, screenPosition.y);
+				worldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				position = new Vector2(worldPosition.x, worldPosition.y);
 				
 				if (this.collider2D == Physics2D.OverlapPoint(position))
 				{
