@@ -737,7 +737,7 @@ public class PlayerController: MonoBehaviour{
 
         // The distance label sits at the target, 7 units short of it, but never further right than
         // 100 logical pixels from the screen edge.
-        float distanceFromTarget = Mathf.Min(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width - 100*pxMultiplier, 0, 0)).x, targetDistance - 7);
+        float distanceLabelX = Mathf.Min(Camera.main.ScreenToWorldPoint(new Vector3(Screen.width - 100*pxMultiplier, 0, 0)).x, targetDistance - 7);
 
         float distanceCheck = !lastArrow ? transform.position.x : lastArrow.transform.position.x;
         // While an arrow is notched the readout shows the full target distance; otherwise it shows
@@ -759,7 +759,7 @@ public class PlayerController: MonoBehaviour{
             HUDStyle.alignment = TextAnchor.UpperRight;
 
 
-            GUI.Label(new Rect(Camera.main.WorldToScreenPoint(new Vector3(distanceFromTarget, 0, 0)).x, Mathf.Min(Screen.height - Camera.main.WorldToScreenPoint(new Vector3(0, 1.5f, 0)).y, Screen.height - 50*pxMultiplier), 100*pxMultiplier, 50*pxMultiplier), "" + (Mathf.Abs(targetDistance - distanceCheck)).ToString("F1") + "ft >", HUDStyle);
+            GUI.Label(new Rect(Camera.main.WorldToScreenPoint(new Vector3(distanceLabelX, 0, 0)).x, Mathf.Min(Screen.height - Camera.main.WorldToScreenPoint(new Vector3(0, 1.5f, 0)).y, Screen.height - 50*pxMultiplier), 100*pxMultiplier, 50*pxMultiplier), "" + (Mathf.Abs(targetDistance - distanceCheck)).ToString("F1") + "ft >", HUDStyle);
             HUDStyle.alignment = TextAnchor.UpperLeft;
                 break;
             case GameMode.Contest:
@@ -768,7 +768,7 @@ public class PlayerController: MonoBehaviour{
                 HUDStyle.alignment = TextAnchor.UpperRight;
 
 
-                GUI.Label(new Rect(Camera.main.WorldToScreenPoint(new Vector3(distanceFromTarget, 0, 0)).x, Mathf.Min(Screen.height - Camera.main.WorldToScreenPoint(new Vector3(0, 1.5f, 0)).y, Screen.height - 50*pxMultiplier), 100*pxMultiplier, 50*pxMultiplier), "" + (Mathf.Abs(targetDistance - distanceCheck)).ToString("F1") + "ft >", HUDStyle);
+                GUI.Label(new Rect(Camera.main.WorldToScreenPoint(new Vector3(distanceLabelX, 0, 0)).x, Mathf.Min(Screen.height - Camera.main.WorldToScreenPoint(new Vector3(0, 1.5f, 0)).y, Screen.height - 50*pxMultiplier), 100*pxMultiplier, 50*pxMultiplier), "" + (Mathf.Abs(targetDistance - distanceCheck)).ToString("F1") + "ft >", HUDStyle);
                 HUDStyle.alignment = TextAnchor.UpperLeft;
 
                 break;
